@@ -1,0 +1,8 @@
+/*
+ * The app's own localization resource.
+ */
+namespace RenraTia.Localization;
+
+public class RenraTiaResource
+{
+}
