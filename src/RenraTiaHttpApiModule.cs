@@ -35,7 +35,7 @@ public class RenraTiaHttpApiModule : AbpModule
 
     private void ConfigureLocalization()
     {
-        Configure<Volo.Abp.Localization.AbpLocalizationOptions>(options =>
+        Configure<AbpLocalizationOptions>(options =>
         {
             // The global:: prefix is needed because inside namespace RenraTia a bare Localization
             // would resolve to RenraTia.Localization rather than the ABP UI namespace.

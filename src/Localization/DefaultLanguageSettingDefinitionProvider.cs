@@ -18,7 +18,7 @@ public class DefaultLanguageSettingDefinitionProvider : SettingDefinitionProvide
 
     public override void Define(ISettingDefinitionContext context)
     {
-        var languageSetting = context.GetOrNull(Volo.Abp.Localization.LocalizationSettingNames.DefaultLanguage);
+        var languageSetting = context.GetOrNull(LocalizationSettingNames.DefaultLanguage);
 
         if (languageSetting != null)
         {

@@ -101,13 +101,9 @@ public abstract class UnitControllerBase : AbpController
         return _unitsAppService.DeleteAsync(id);
     }
 
-    /// <summary>
-    /// IRemoteStreamContent is written fully qualified here, but it is the same type the using
-    /// directive already brings in.
-    /// </summary>
     [HttpGet]
     [Route("as-excel-file")]
-    public virtual Task<Volo.Abp.Content.IRemoteStreamContent> GetListAsExcelFileAsync(UnitExcelDownloadDto input)
+    public virtual Task<IRemoteStreamContent> GetListAsExcelFileAsync(UnitExcelDownloadDto input)
     {
         return _unitsAppService.GetListAsExcelFileAsync(input);
     }
@@ -139,14 +135,14 @@ public abstract class UnitControllerBase : AbpController
 
     [HttpGet]
     [Route("file")]
-    public virtual Task<Volo.Abp.Content.IRemoteStreamContent> GetFileAsync(GetFileInput input)
+    public virtual Task<IRemoteStreamContent> GetFileAsync(GetFileInput input)
     {
         return _unitsAppService.GetFileAsync(input);
     }
 
     [HttpPost]
     [Route("upload-file")]
-    public virtual Task<AppFileDescriptorDto> UploadFileAsync(Volo.Abp.Content.IRemoteStreamContent input)
+    public virtual Task<AppFileDescriptorDto> UploadFileAsync(IRemoteStreamContent input)
     {
         return _unitsAppService.UploadFileAsync(input);
     }
