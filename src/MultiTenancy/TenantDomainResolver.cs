@@ -21,7 +21,7 @@ public class TenantDomainResolver(IOptions<List<TenantDomainSetting>> tenantDoma
 {
     public Task<TenantDomainResolveResultDto> ResolveAsync(string host, CancellationToken cancellationToken = default)
     {
-        var name = host.Trim().ToLowerInvariant().Split(':')[0];
+        var name = host.Trim().Split(':')[0];
         var domain = tenantDomains.Value.FirstOrDefault(d => name.Length > 0 && string.Equals(d.Domain, name, StringComparison.OrdinalIgnoreCase));
         return Task.FromResult(domain == null
             ? new TenantDomainResolveResultDto()
